@@ -180,6 +180,7 @@ public class GUIMulutiSelect : TweenMover
 	public override void Move()
 	{	
 		gameObject.SetActive(true);
+		m_multi_select_flag = true;
 		ScreenReset();
 		base.Move();
 	}
@@ -194,6 +195,7 @@ public class GUIMulutiSelect : TweenMover
     {
         // Going back restores whatever state was active before this screen opened.
         GameManager.SetNextState(GameManager.GetStateOld());
+        m_multi_select_flag = false;
         base.Back();
     }
 

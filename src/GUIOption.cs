@@ -160,6 +160,7 @@ public class GUIOption : TweenMover
 	public override void OnFinishBack()
 	{
 		base.OnFinishBack();
+		TitleRelease();
 		gameObject.SetActive(false);
 	}
 

@@ -66,7 +66,7 @@ public static class Util {
         // 合計数値を求める
         int sum = 0;
         // Weighted pick returning an index into data. Weights {1,3} give cumulative 1 and 4, so a
-        // roll of 0 or 1 returns 0 and 2 to 4 returns 1. An empty array returns -1.
+        // roll of 0 returns 0 and 1 to 3 returns 1. An empty array returns -1.
         for (int i = 0; i < data.Length; i++)
         {
             sum += data[i];
@@ -81,7 +81,7 @@ public static class Util {
         for (int i = 0; i < data.Length; i++)
         {
             sum += data[i];
-            if (sum >= dice)
+            if (sum > dice)
             {
                 hit = i; break;
             }
