@@ -21,21 +21,19 @@ public static class Host
 		{
 			Dictionary<string, string> seen = Look();
 			// A short sound starts and ends within the line, so each frame is listened to.
-			List<string> heard = new List<string>();
+			HashSet<string> heard = new HashSet<string>();
 			try
 			{
-				Line(line, () => heard.AddRange(Playing()));
+				Line(line, () => heard.UnionWith(Playing()));
 			}
 			catch (Exception e)
 			{
 				Console.WriteLine("error: " + e.Message);
 			}
-			foreach (string clip in new HashSet<string>(heard))
+			heard.ExceptWith(Playing());
+			foreach (string clip in heard)
 			{
-				if (!Playing().Contains(clip))
-				{
-					Console.WriteLine("played: " + clip);
-				}
+				Console.WriteLine("played: " + clip);
 			}
 			Print(seen);
 		}

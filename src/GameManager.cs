@@ -19,7 +19,6 @@ public class GameManager : MonoBehaviour
 
 	private STATE m_State = STATE.INIT;
 	private STATE m_StateOld = STATE.NONE;
-	private GAME_STATE m_GameState = GAME_STATE.INIT;
 
 	// 4 players with 21 throw slots each, -1 where no ball was thrown
 	private int[][] m_ScoreFrame = new int[4][];
@@ -52,7 +51,6 @@ public class GameManager : MonoBehaviour
 	// INIT starts a new game: every throw is cleared.
 	public static void SetNextGameState(GAME_STATE state)
 	{
-		sInstance.m_GameState = state;
 		if (state == GAME_STATE.INIT)
 		{
 			for (int i = 0; i < sInstance.m_ScoreFrame.Length; ++i)
