@@ -153,9 +153,10 @@ public class GUIMenu : TweenMover
             {
                 Second.text = GameManager.GetScoreFrame()[GameManager.GetFrameCount() * 2 + 1] + string.Empty;
             }
-            // If the two throws add up to 10, "M" replaces the second count, for example 7 + 3.
-            // Otherwise a second throw of 0 shows "P".
-            if ((GameManager.GetScoreFrame()[GameManager.GetFrameCount() * 2] +
+            // If the two throws of a frame that is no strike add up to 10, "M" replaces the second
+            // count, for example 7 + 3. Otherwise a second throw of 0 shows "P".
+            if (GameManager.GetScoreFrame()[GameManager.GetFrameCount() * 2] != 10 &&
+                (GameManager.GetScoreFrame()[GameManager.GetFrameCount() * 2] +
                 GameManager.GetScoreFrame()[GameManager.GetFrameCount() * 2 + 1]) == 10)
             {
                 Second.text = "M";

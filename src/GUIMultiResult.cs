@@ -201,7 +201,7 @@ public class GUIMultiResult : TweenMover
                         if (scoresFrame[20] >= 0)
                         {
                             ThirdF.text = scoresFrame[20] + string.Empty;
-                            if (scoresFrame[20] == 10 && scoresFrame[19] != 10)
+                            if (scoresFrame[18] == 10 && scoresFrame[19] != 10 && scoresFrame[19] + scoresFrame[20] == 10)
                             {
                                 ThirdF.text = "M";
                             }

@@ -45,7 +45,7 @@ public class SoundMan : EL_Singleton<SoundMan>
 		}
 		AudioClip clip = (AudioClip)Resources.Load("Sound/BGM/" + name, typeof(AudioClip));
 		SoundObject bgm = man.GetBGM();
-		// Fade2BGM plays at once only on a released object, so a cut stops the old BGM first.
+		// A cut stops the old BGM and starts the clip on a free slot.
 		if (bgm != null && fadeTime > 0)
 		{
 			bgm.Fade2BGM(clip, fadeTime, volume);

@@ -233,7 +233,7 @@ public class SoundObject
         // フェードでかけ替えるクリップと一致
         if(m_Fade2Clip != null) {
             // m_Fade2Clip is not cleared after the switch, so it keeps matching here until
-            // Release.
+            // Release or a cut.
             if (m_Fade2Clip.name == str) {
                 time = GetPlayTime();
                 return true;
@@ -294,7 +294,7 @@ public class SoundObject
             m_TimeLength = clip.length;
 
             // PlayOneShotで演奏
-            m_AudioSource.PlayOneShot(clip, m_Volume);
+            m_AudioSource.PlayOneShot(clip, 1.0f);
         } else {
             // サウンドを再生
             m_AudioSource.Play();
@@ -344,14 +344,18 @@ public class SoundObject
     {
         // フェードタイマ非設定ならば即停止
         if(fadeTime <= 0) {
-            this.Release();
+            m_AudioSource.Stop();
+            m_OneShotFlag = false;
+            m_Fade2Clip = null;
             this.Play(SoundMan.SOUND_KIND.BGM, clip, fadeTime, volume, true);
             return true;
         }
 
         // 種別がBGMか
         if((IsReady()==false)&&(IsSounKind(SoundMan.SOUND_KIND.BGM)==false)) {
-            this.Release();
+            m_AudioSource.Stop();
+            m_OneShotFlag = false;
+            m_Fade2Clip = null;
             this.Play(SoundMan.SOUND_KIND.BGM, clip, fadeTime, volume, true);
             return true;
         }
@@ -376,14 +380,18 @@ public class SoundObject
     {
         // フェードタイマ非設定ならば即停止
         if(fadeTime <= 0) {
-            this.Release();
+            m_AudioSource.Stop();
+            m_OneShotFlag = false;
+            m_Fade2Clip = null;
             this.Play(SoundMan.SOUND_KIND.ENV, clip, fadeTime, volume, true);
             return true;
         }
         
         // 種別がENVか
         if ((IsReady() == false) && (IsSounKind(SoundMan.SOUND_KIND.ENV) == false)) {
-            this.Release();
+            m_AudioSource.Stop();
+            m_OneShotFlag = false;
+            m_Fade2Clip = null;
             this.Play(SoundMan.SOUND_KIND.ENV, clip, fadeTime, volume, true);
             return true;
         }

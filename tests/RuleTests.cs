@@ -54,6 +54,23 @@ public class RuleTests : SceneTest
 		Assert.Equal("1200", Text("MultiResult/Player0/ScoreBg/TotalPointBg/SumZombiePointText/SumZombiePoint"));
 	}
 
+	[Fact]
+	public void TheTenthFrameMarksAGutterAfterAStrikeAndASpareOnTheThirdBall()
+	{
+		GUIMulutiSelect.m_select_player_num = 1;
+		Throw(new int[18]);
+		Throw(10, 0);
+		Lines("Menu.PoseScore");
+		Assert.Equal("W P", Text("Menu/PoseScore/Frame9/First") + " " + Text("Menu/PoseScore/Frame9/Second"));
+
+		GameManager.SetNextGameState(GAME_STATE.INIT);
+		Throw(new int[18]);
+		Throw(10, 3, 7);
+		Lines("MultiResult.Scale");
+		Assert.Equal("W 3 M", Text("MultiResult/Player0/GameMainScore/Frame9/First") + " " + Text("MultiResult/Player0/GameMainScore/Frame9/Second")
+			+ " " + Text("MultiResult/Player0/GameMainScore/Frame9/Third"));
+	}
+
 	private static void Frames(SoundObject sound, int count)
 	{
 		for (int i = 0; i < count; ++i)
@@ -114,5 +131,28 @@ public class RuleTests : SceneTest
 		se.Pause(true);
 		Assert.True(se.IsReady());
 		Assert.Null(Resources.Load("Sound/SE/NONE"));
+	}
+
+	[Fact]
+	public void SoundObjectsCutOrCrossFadeFromOneKindToAnother()
+	{
+		GameObject source = new GameObject("Source");
+		source.AddComponent<AudioSource>();
+		SoundObject sound = new SoundObject();
+		sound.Init(source);
+		sound.Play(SoundMan.SOUND_KIND.SE, (AudioClip)Resources.Load("Sound/SE/OK", typeof(AudioClip)), 0, 1.0f, false);
+		// A cut, then a fade from the other kind: each plays the new clip on the same object.
+		Assert.True(sound.Fade2BGM((AudioClip)Resources.Load("Sound/BGM/Menu", typeof(AudioClip)), 0, 0.5f));
+		Frames(sound, 30);
+		Assert.True(sound.IsSounKind(SoundMan.SOUND_KIND.BGM) && SourceOf(sound).isPlaying);
+		Assert.Equal(0.5f, SourceOf(sound).volume);
+		Assert.True(sound.Fade2ENV((AudioClip)Resources.Load("Sound/BGM/BGM00", typeof(AudioClip)), 0, 0.5f));
+		Assert.True(sound.IsSounKind(SoundMan.SOUND_KIND.ENV) && sound.IsSoundName("BGM00"));
+		Assert.True(sound.Fade2BGM((AudioClip)Resources.Load("Sound/BGM/BGM01", typeof(AudioClip)), 1.0f, 0.5f));
+		Assert.True(sound.IsSounKind(SoundMan.SOUND_KIND.BGM) && sound.IsSoundName("BGM01"));
+		Assert.True(sound.Fade2ENV((AudioClip)Resources.Load("Sound/BGM/Menu", typeof(AudioClip)), 1.0f, 0.5f));
+		Frames(sound, 60);
+		Assert.True(sound.IsSounKind(SoundMan.SOUND_KIND.ENV) && SourceOf(sound).isPlaying);
+		Assert.Equal(0.5f, SourceOf(sound).volume, 3);
 	}
 }
