@@ -45,13 +45,11 @@ public class SoundMan : EL_Singleton<SoundMan>
 		}
 		AudioClip clip = (AudioClip)Resources.Load("Sound/BGM/" + name, typeof(AudioClip));
 		SoundObject bgm = man.GetBGM();
-		// A cut stops the old BGM and starts the clip on a free slot.
-		if (bgm != null && fadeTime > 0)
+		if (bgm != null)
 		{
 			bgm.Fade2BGM(clip, fadeTime, volume);
 			return;
 		}
-		StopBGM(0.0f);
 		if (man.m_Source == null)
 		{
 			man.m_Source = new GameObject("SoundObject");

@@ -113,6 +113,14 @@ public class SoundObject
         Clear();
     }
 
+    // Stops at once like Release, but keeps the object, so Play can reuse its AudioSource.
+    private void Cut()
+    {
+        m_AudioSource.Stop();
+        m_OneShotFlag = false;
+        m_Fade2Clip = null;
+    }
+
     // ハンドルを取得
     public int GetHandle()
     {
@@ -344,18 +352,14 @@ public class SoundObject
     {
         // フェードタイマ非設定ならば即停止
         if(fadeTime <= 0) {
-            m_AudioSource.Stop();
-            m_OneShotFlag = false;
-            m_Fade2Clip = null;
+            this.Cut();
             this.Play(SoundMan.SOUND_KIND.BGM, clip, fadeTime, volume, true);
             return true;
         }
 
         // 種別がBGMか
         if((IsReady()==false)&&(IsSounKind(SoundMan.SOUND_KIND.BGM)==false)) {
-            m_AudioSource.Stop();
-            m_OneShotFlag = false;
-            m_Fade2Clip = null;
+            this.Cut();
             this.Play(SoundMan.SOUND_KIND.BGM, clip, fadeTime, volume, true);
             return true;
         }
@@ -380,18 +384,14 @@ public class SoundObject
     {
         // フェードタイマ非設定ならば即停止
         if(fadeTime <= 0) {
-            m_AudioSource.Stop();
-            m_OneShotFlag = false;
-            m_Fade2Clip = null;
+            this.Cut();
             this.Play(SoundMan.SOUND_KIND.ENV, clip, fadeTime, volume, true);
             return true;
         }
         
         // 種別がENVか
         if ((IsReady() == false) && (IsSounKind(SoundMan.SOUND_KIND.ENV) == false)) {
-            m_AudioSource.Stop();
-            m_OneShotFlag = false;
-            m_Fade2Clip = null;
+            this.Cut();
             this.Play(SoundMan.SOUND_KIND.ENV, clip, fadeTime, volume, true);
             return true;
         }
