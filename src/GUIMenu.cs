@@ -211,12 +211,12 @@ public class GUIMenu : TweenMover
             {
                 exSpriteFont Sum = SumObj.GetComponent<exSpriteFont>();
                 // Totals of 0 are never written, so frames with no points stay blank.
-                if (GameManager.GetSocre()[i] > 0)
+                if (GameManager.GetScore()[i] > 0)
                 {
                     if (First.text != string.Empty && Second.text != string.Empty ||
                         First.text == "W")
                     {
-                        Sum.text = GameManager.GetSocre()[i] + string.Empty;
+                        Sum.text = GameManager.GetScore()[i] + string.Empty;
                     }
                 }
             }

@@ -123,7 +123,7 @@ public class GUIMultiResult : TweenMover
                 continue;
             }
             int [] scoresFrame =  GameManager.GetScoreFramePlayer(i);
-            int[] scores = GameManager.GetSocrePlayer(i);
+            int[] scores = GameManager.GetScorePlayer(i);
             // Each player has ten frames with throws at 2j and 2j+1. Indices 18, 19 and 20 hold
             // the tenth frame's three throws.
             for (int j = 0; j < 10; ++j)
@@ -261,7 +261,7 @@ public class GUIMultiResult : TweenMover
                 if (Strike != null)
                 {
                     StrikeF = Strike.GetComponent<exSpriteFont>();
-                    StrikeF.text = GameManager.GetSocrePlayer(i)[9] + string.Empty;
+                    StrikeF.text = GameManager.GetScorePlayer(i)[9] + string.Empty;
                 }
 
                 ZombiePoint = Player.FindChild("ScoreBg/ZombiePointText/ZombiePoint");
@@ -275,14 +275,14 @@ public class GUIMultiResult : TweenMover
                 if (ScoreBonus != null)
                 {
                     ScoreBonusF = ScoreBonus.GetComponent<exSpriteFont>();
-                    ScoreBonusF.text = GameStrings.GetString("asta") + " " + GameManager.GetScoreBonus(GameManager.GetSocrePlayer(i)[9]);
+                    ScoreBonusF.text = GameStrings.GetString("asta") + " " + GameManager.GetScoreBonus(GameManager.GetScorePlayer(i)[9]);
                 }
 
                 Sum = Player.FindChild("ScoreBg/TotalPointBg/SumZombiePointText/SumZombiePoint");
                 if (Sum != null)
                 {
                     SumF = Sum.GetComponent<exSpriteFont>();
-                    SumF.text = ((int)((StateGameMain.BreakPointPlayer[i] + GameManager.GetSocrePlayer(i)[9]) * GameManager.GetScoreBonus(GameManager.GetSocrePlayer(i)[9]))) + string.Empty;
+                    SumF.text = ((int)((StateGameMain.BreakPointPlayer[i] + GameManager.GetScorePlayer(i)[9]) * GameManager.GetScoreBonus(GameManager.GetScorePlayer(i)[9]))) + string.Empty;
                 }
             }
         }

@@ -141,7 +141,7 @@ public class GameManager : MonoBehaviour
 	/// The ten running totals: a strike adds the next two balls, a spare the next one, and a ball
 	/// not yet thrown adds nothing.
 	/// </summary>
-	public static int[] GetSocrePlayer(int player)
+	public static int[] GetScorePlayer(int player)
 	{
 		int[] slots = sInstance.m_ScoreFrame[player];
 		List<int> balls = new List<int>();
@@ -181,9 +181,9 @@ public class GameManager : MonoBehaviour
 		return scores;
 	}
 
-	public static int[] GetSocre()
+	public static int[] GetScore()
 	{
-		return GetSocrePlayer(sInstance.m_Player);
+		return GetScorePlayer(sInstance.m_Player);
 	}
 
 	public static int GetFrameCount()

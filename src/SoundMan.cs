@@ -89,7 +89,7 @@ public class SoundMan : EL_Singleton<SoundMan>
 	{
 		foreach (SoundObject sound in m_Sounds)
 		{
-			if (!sound.IsReady() && sound.IsSounKind(SOUND_KIND.BGM))
+			if (!sound.IsReady() && sound.IsSoundKind(SOUND_KIND.BGM))
 			{
 				return sound;
 			}

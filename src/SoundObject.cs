@@ -198,7 +198,7 @@ public class SoundObject
     }
 
     // 種別が一致するか
-    public bool IsSounKind(SoundMan.SOUND_KIND kind)
+    public bool IsSoundKind(SoundMan.SOUND_KIND kind)
     {
         if(m_SoundKind == kind) {
             return true;
@@ -323,7 +323,7 @@ public class SoundObject
         }
 
         // 種別が異なる場合は無視
-        if(IsSounKind(kind) == false) {
+        if(IsSoundKind(kind) == false) {
             return false;
         }
 
@@ -358,7 +358,7 @@ public class SoundObject
         }
 
         // 種別がBGMか
-        if((IsReady()==false)&&(IsSounKind(SoundMan.SOUND_KIND.BGM)==false)) {
+        if((IsReady()==false)&&(IsSoundKind(SoundMan.SOUND_KIND.BGM)==false)) {
             this.Cut();
             this.Play(SoundMan.SOUND_KIND.BGM, clip, fadeTime, volume, true);
             return true;
@@ -390,7 +390,7 @@ public class SoundObject
         }
         
         // 種別がENVか
-        if ((IsReady() == false) && (IsSounKind(SoundMan.SOUND_KIND.ENV) == false)) {
+        if ((IsReady() == false) && (IsSoundKind(SoundMan.SOUND_KIND.ENV) == false)) {
             this.Cut();
             this.Play(SoundMan.SOUND_KIND.ENV, clip, fadeTime, volume, true);
             return true;

@@ -18,7 +18,7 @@ public class RuleTests : SceneTest
 	public void StrikesAddTwoBallsSparesOneAndUnthrownNone()
 	{
 		Throw(10, 3, 4, 6, 4, 5);
-		Assert.Equal(new[] { 17, 24, 39, 44, 44, 44, 44, 44, 44, 44 }, GameManager.GetSocre());
+		Assert.Equal(new[] { 17, 24, 39, 44, 44, 44, 44, 44, 44, 44 }, GameManager.GetScore());
 		Assert.Equal(new[] { 10, -1, 3, 4, 6, 4, 5, -1 }, GameManager.GetScoreFrame()[0..8]);
 		Assert.Equal(3, GameManager.GetFrameCount());
 	}
@@ -29,21 +29,21 @@ public class RuleTests : SceneTest
 		Throw(new int[18]);
 		Throw(7, 3, 5, 9);
 		Assert.Equal(new[] { 7, 3, 5 }, GameManager.GetScoreFrame()[18..21]);
-		Assert.Equal(15, GameManager.GetSocre()[9]);
+		Assert.Equal(15, GameManager.GetScore()[9]);
 		Assert.Equal(9, GameManager.GetFrameCount());
 
 		GameManager.SetNextGameState(GAME_STATE.INIT);
 		Throw(new int[18]);
 		Throw(3, 4, 5);
 		Assert.Equal(new[] { 3, 4, -1 }, GameManager.GetScoreFrame()[18..21]);
-		Assert.Equal(7, GameManager.GetSocre()[9]);
+		Assert.Equal(7, GameManager.GetScore()[9]);
 	}
 
 	[Fact]
 	public void APerfectGameIsThreeHundredAndShowsThreeMarksInTheTenth()
 	{
 		Throw(10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10, 10);
-		Assert.Equal(300, GameManager.GetSocre()[9]);
+		Assert.Equal(300, GameManager.GetScore()[9]);
 		Assert.Equal(4.0f, GameManager.GetScoreBonus(300));
 		Assert.Equal(1.0f, GameManager.GetScoreBonus(49));
 
@@ -144,15 +144,15 @@ public class RuleTests : SceneTest
 		// A cut, then a fade from the other kind: each plays the new clip on the same object.
 		Assert.True(sound.Fade2BGM((AudioClip)Resources.Load("Sound/BGM/Menu", typeof(AudioClip)), 0, 0.5f));
 		Frames(sound, 30);
-		Assert.True(sound.IsSounKind(SoundMan.SOUND_KIND.BGM) && SourceOf(sound).isPlaying);
+		Assert.True(sound.IsSoundKind(SoundMan.SOUND_KIND.BGM) && SourceOf(sound).isPlaying);
 		Assert.Equal(0.5f, SourceOf(sound).volume);
 		Assert.True(sound.Fade2ENV((AudioClip)Resources.Load("Sound/BGM/BGM00", typeof(AudioClip)), 0, 0.5f));
-		Assert.True(sound.IsSounKind(SoundMan.SOUND_KIND.ENV) && sound.IsSoundName("BGM00"));
+		Assert.True(sound.IsSoundKind(SoundMan.SOUND_KIND.ENV) && sound.IsSoundName("BGM00"));
 		Assert.True(sound.Fade2BGM((AudioClip)Resources.Load("Sound/BGM/BGM01", typeof(AudioClip)), 1.0f, 0.5f));
-		Assert.True(sound.IsSounKind(SoundMan.SOUND_KIND.BGM) && sound.IsSoundName("BGM01"));
+		Assert.True(sound.IsSoundKind(SoundMan.SOUND_KIND.BGM) && sound.IsSoundName("BGM01"));
 		Assert.True(sound.Fade2ENV((AudioClip)Resources.Load("Sound/BGM/Menu", typeof(AudioClip)), 1.0f, 0.5f));
 		Frames(sound, 60);
-		Assert.True(sound.IsSounKind(SoundMan.SOUND_KIND.ENV) && SourceOf(sound).isPlaying);
+		Assert.True(sound.IsSoundKind(SoundMan.SOUND_KIND.ENV) && SourceOf(sound).isPlaying);
 		Assert.Equal(0.5f, SourceOf(sound).volume, 3);
 	}
 }
