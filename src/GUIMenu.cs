@@ -278,7 +278,7 @@ public class GUIMenu : TweenMover
                 {
                     // The stage-select panel object has to be active before PanelScale is called
                     // on it.
-                    GUIManager.Instance.Panels[4].TargetObj.gameObject.SetActive(true);
+                    GUIManager.Instance.Panels[(int)GUIManager.PANEL_KIND.STAGESELECT].TargetObj.gameObject.SetActive(true);
                     GUIManager.Instance.PanelScale(GUIManager.PANEL_KIND.STAGESELECT);
                     GameManager.Instance.onClickSound();
 
@@ -300,7 +300,7 @@ public class GUIMenu : TweenMover
                     return;
                 }
                 GameManager.Instance.onClickSound();
-                GUIManager.Instance.Panels[4].TargetObj.gameObject.SetActive(true);
+                GUIManager.Instance.Panels[(int)GUIManager.PANEL_KIND.STAGESELECT].TargetObj.gameObject.SetActive(true);
                 GUIManager.Instance.PanelScale(GUIManager.PANEL_KIND.STAGESELECT);
                 GameManager.SetNextState(STATE.GAME_SELECT);
                 FaceUI.SetActive(false);

@@ -188,7 +188,7 @@ public class GUIMulutiSelect : TweenMover
 	public override void OnFinishMove()
 	{
 		// The stage-select panel is hidden only after this screen has finished sliding in.
-		GUIManager.Instance.Panels[4].TargetObj.gameObject.SetActive(false);
+		GUIManager.Instance.Panels[(int)GUIManager.PANEL_KIND.STAGESELECT].TargetObj.gameObject.SetActive(false);
 		base.OnFinishMove();
 	}
     public override void Back()
