@@ -97,7 +97,7 @@ public class GUIMultiResult : TweenMover
         exSpriteFont SumF = null;
 
         // リザルトプレイヤー
-        GameObject result_player_obj = (GameObject)Resources.Load("UI/ResultPlayerParts") as GameObject;
+        GameObject result_player_obj = (GameObject)Resources.Load("UI/ResultPlayerParts");
 
         // Each row is instantiated at y = 150 - 160*i, so rows sit at 150, -10, -170 and -330.
         // Slots at or beyond GetMultiNum() are destroyed again right away.
@@ -106,7 +106,7 @@ public class GUIMultiResult : TweenMover
             if(result_player_obj == null) break;
             if (m_playerResults[i] == null)
             {
-                GameObject player_result = (GameObject)Object.Instantiate(result_player_obj) as GameObject;
+                GameObject player_result = (GameObject)Object.Instantiate(result_player_obj);
                 player_result.name = "Player" + i;
                 player_result.transform.parent = transform;
                 player_result.transform.localPosition = new Vector3(0, 150 - (160 * i), -10);

@@ -67,8 +67,7 @@ public class SoundManager : MonoBehaviour
     {
         // The number is zero-padded to two digits, so 7 loads "Sound/BGM/BGM07". Returns null when
         // no such resource exists.
-        GameObject gomi = (GameObject)Resources.Load("Sound/BGM/BGM" + string.Format("{0:D2}", num));
-        return gomi;
+        return (GameObject)Resources.Load("Sound/BGM/BGM" + string.Format("{0:D2}", num));
     }
 
     // 引数で指定されたBGMを流す

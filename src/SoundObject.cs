@@ -132,9 +132,7 @@ public class SoundObject
         }
 
         // ハンドルを作る
-        int handle = m_Object.GetInstanceID();
-
-        return handle;
+        return m_Object.GetInstanceID();
     }
 
     // 一時停止

@@ -15,25 +15,23 @@ public static class Util {
 
         if (Application.platform == RuntimePlatform.Android)
         {
-            AndroidJavaClass c2dm = new AndroidJavaClass("jp.brarovik.coin.FacebookHelper");
-            c2dm.CallStatic("send", i);
+            AndroidJavaClass helper = new AndroidJavaClass("jp.brarovik.coin.FacebookHelper");
+            helper.CallStatic("send", i);
 
         }
     }
 
     public static GameObject getImage(float z, string name)
     {
-        // This instance is only used for its type.
-        GUITexture script = new GUITexture();
-        GameObject gomi = new GameObject();
-        gomi.transform.position = new Vector3(0, 0, z);
+        GameObject image = new GameObject();
+        image.transform.position = new Vector3(0, 0, z);
         // Zero scale and an inset at 10000,10000 keep the 128x128 image off the visible screen
         // until it is moved.
-        gomi.transform.localScale = Vector3.zero;
-        gomi.gameObject.AddComponent(script.GetType());
-        gomi.guiTexture.texture = (Texture2D)Resources.Load(name);
-        gomi.gameObject.guiTexture.pixelInset = new Rect(10000, 10000, 128, 128);
-        return gomi;
+        image.transform.localScale = Vector3.zero;
+        image.gameObject.AddComponent(typeof(GUITexture));
+        image.guiTexture.texture = (Texture2D)Resources.Load(name);
+        image.gameObject.guiTexture.pixelInset = new Rect(10000, 10000, 128, 128);
+        return image;
     }
 
     public static float fixRate()
@@ -46,7 +44,7 @@ public static class Util {
         }
         else
         {
-            return ((float)Screen.width) / ((float)480);
+            return ((float)Screen.width) / 480.0f;
         }
     }
 
