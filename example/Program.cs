@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -24,13 +25,13 @@ public static class Host
 			HashSet<string> heard = new HashSet<string>();
 			try
 			{
-				Line(line, () => heard.UnionWith(Playing()));
+				Line(line, () => heard.UnionWith(Playing().Select(audio => audio.clip.name)));
 			}
 			catch (Exception e)
 			{
 				Console.WriteLine("error: " + e.Message);
 			}
-			heard.ExceptWith(Playing());
+			heard.ExceptWith(Playing().Select(audio => audio.clip.name));
 			foreach (string clip in heard)
 			{
 				Console.WriteLine("played: " + clip);
@@ -257,19 +258,19 @@ public static class Host
 		return word;
 	}
 
-	// The clips that play now.
-	private static List<string> Playing()
+	// The sources that play now.
+	public static List<AudioSource> Playing()
 	{
-		List<string> clips = new List<string>();
+		List<AudioSource> sources = new List<AudioSource>();
 		foreach (GameObject obj in Engine.Objects)
 		{
 			AudioSource audio = obj.GetComponent<AudioSource>();
 			if (audio && audio.isPlaying)
 			{
-				clips.Add(audio.clip.name);
+				sources.Add(audio);
 			}
 		}
-		return clips;
+		return sources;
 	}
 
 	// A root object of the scene by its name.

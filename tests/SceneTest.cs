@@ -39,14 +39,6 @@ public abstract class SceneTest
 
 	protected static AudioSource Playing(string clip)
 	{
-		foreach (GameObject obj in Engine.Objects)
-		{
-			AudioSource audio = obj.GetComponent<AudioSource>();
-			if (audio && audio.isPlaying && audio.clip.name == clip)
-			{
-				return audio;
-			}
-		}
-		return null;
+		return Host.Playing().Find(audio => audio.clip.name == clip);
 	}
 }
